@@ -192,8 +192,8 @@ public class DokiDokiDialog : MonoBehaviour
         }
     }
     /// <summary>
-    /// The end handler is added on every call, so each video shown once more adds another Siguiente
-    /// call when a video ends.
+    /// The end handler is added on every call and takes itself off in OnVideoEnd, so each end calls
+    /// Siguiente once.
     /// </summary>
     IEnumerator Video()
     {
@@ -228,6 +228,7 @@ public class DokiDokiDialog : MonoBehaviour
     }
     void OnVideoEnd(VideoPlayer vp)
     {
+        videoPlayer.loopPointReached -= OnVideoEnd;
         videoOn = false;
         videoObj.SetActive(false);
         Dialogo.SetActive(true);

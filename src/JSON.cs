@@ -27,7 +27,7 @@ public class JSON : MonoBehaviour
         else
         {
             Debug.Log("Datos obtenidos correctamente");
-            var jsonData = JsonUtility.FromJson<Data>(request.downloadHandler.text);
+            var jsonData = JsonUtility.FromJson<MainMenuVideo.Data>(request.downloadHandler.text);
             // Data.Name must be a string list matching the JSON field name, because JsonUtility
             // matches fields by name.
             listaLinks = jsonData.Name;

@@ -53,8 +53,6 @@ public Button extremoBoton;
 		if(itemsDesbloqeados == 1){
 			rapidoBoton.interactable = true;
 		}else{
-			// The placeholder is overwritten by RefreshRapido below, so the locked label only
-			// differs by the button staying non-interactable.
 			rapidoTxt.text = "????????";
 		}
 		if(escenaTambalaUnlock == 1){
@@ -63,9 +61,10 @@ public Button extremoBoton;
 			teletransportext.text = "????????";
 		}
 
+		// Locked labels keep their placeholder.
 		RefreshHardcore();
-		RefreshTeletransporte();
-		RefreshRapido();
+		if(escenaTambalaUnlock == 1) RefreshTeletransporte();
+		if(itemsDesbloqeados == 1) RefreshRapido();
 		Cursor.lockState = CursorLockMode.None;
 		Cursor.visible = true;  
 

@@ -20,9 +20,8 @@ public class fondoNotLikeThis : MonoBehaviour
     private void Update()
     {
 
-            // The offset is set from a single frame's delta each frame, not summed, so it stays
-            // near velocidad × deltaTime (about 0.0167 × velocidad at 60 fps).
-            offset = velocidad * Time.deltaTime;
+            // The offset adds up each frame's delta, so the texture keeps scrolling at velocidad.
+            offset += velocidad * Time.deltaTime;
             material.mainTextureOffset = offset;
     }
 }
