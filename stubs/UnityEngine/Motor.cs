@@ -81,15 +81,16 @@ namespace UnityEngine
             while (Time.tiempoReal < fin) Frame();
         }
 
+        /// <summary>One frame with the key held, then released.</summary>
         public static void Pulsar(KeyCode tecla)
         {
-            Teclas.Add(tecla); Frame(); Teclas.Remove(tecla);
+            Teclas.Add(tecla); Frame(); Teclas.Remove(tecla); teclasAntes.Remove(tecla);
         }
 
-        /// <summary>One frame with the button held; the following step sees it released.</summary>
-        public static void Clic(int boton = 0)
+        /// <summary>A click as a hand makes it: the button held for a tenth of a second, then released.</summary>
+        public static void Clic(int boton = 0, float segundos = 0.1f)
         {
-            BotonesMouse[boton] = true; Frame(); BotonesMouse[boton] = false;
+            BotonesMouse[boton] = true; Correr(segundos); BotonesMouse[boton] = botonesAntes[boton] = false;
         }
 
         /// <summary>A click on a UI button: only an interactable button that is shown reacts.</summary>
