@@ -45,7 +45,7 @@ namespace UnityEngine
         public bool isGrounded { get; private set; }
         protected override Vector3 Tamano => new Vector3(radius * 2, height, radius * 2);
 
-        /// <summary>Moves the transform; a downward move stops on the top of a collider below.</summary>
+        /// <summary>Moves the transform; a downward move stops on the top of a collider below (or one its lower half sinks into).</summary>
         public void Move(Vector3 movimiento)
         {
             if (!enabled) return;
@@ -58,7 +58,7 @@ namespace UnityEngine
                 float pie = caja.min.y, destino = pie + movimiento.y;
                 var bajo = Physics.Colisionadores().Where(c => c != this && !c.isTrigger && c.gameObject != gameObject).Select(c => c.bounds)
                     .Where(b => b.min.x < caja.max.x && caja.min.x < b.max.x && b.min.z < caja.max.z && caja.min.z < b.max.z
-                        && b.max.y <= pie + 1e-3f && b.max.y >= destino).ToList();
+                        && b.max.y <= caja.center.y && b.max.y >= destino).ToList();
                 if (bajo.Count > 0)
                 {
                     movimiento.y = bajo.Max(b => b.max.y) - pie;

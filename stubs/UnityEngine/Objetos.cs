@@ -192,6 +192,10 @@ namespace UnityEngine
                 if (padre != null) { padre.hijos.Remove(vieja); nueva.SetParent(padre, false); }
                 return nueva;
             }
+            // Unity's serializer never leaves a serialized string field null: it starts as "".
+            if (c is MonoBehaviour)
+                foreach (var f in tipo.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    if (f.FieldType == typeof(string) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && f.GetValue(c) == null) f.SetValue(c, "");
             Agregar(c);
             return c;
         }
