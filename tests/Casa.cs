@@ -76,8 +76,6 @@ public class Casa
         c.pausa.panelPausa = Objeto("panelPausa", false);
 
         CollisionTrigger a = c.agarre = cabeza.AddComponent<CollisionTrigger>();
-        a.itemSlot = "";
-        a.tipoLlave = "";
         a.audioSource = c.jugador.AddComponent<AudioSource>();
         a.textMeshPro = Texto();
         a.textoNota = Texto();

@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Texture mainTexture;
         public Vector2 mainTextureOffset;
     }
 
@@ -54,9 +53,6 @@ namespace UnityEngine
         public bool GetBool(string nombre) => parametros.TryGetValue(nombre, out object v) && (bool)v;
         public void SetInteger(string nombre, int valor) => parametros[nombre] = valor;
         public int GetInteger(string nombre) => parametros.TryGetValue(nombre, out object v) ? (int)v : 0;
-        public void SetFloat(string nombre, float valor) => parametros[nombre] = valor;
-        public float GetFloat(string nombre) => parametros.TryGetValue(nombre, out object v) ? (float)v : 0f;
-        public void SetTrigger(string nombre) => parametros[nombre] = true;
 
         void IConTiempo.Avanzar(float dt)
         {
@@ -73,23 +69,19 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
         public readonly List<AudioClip> disparos = new List<AudioClip>();
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => disparos.Add(clip);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => disparos.Add(clip);
     }
 
     public class Camera : Behaviour
     {
-        public float pixelesPorUnidad = 100f;
-
-        /// <summary>A plain projection: the screen's centre lies on the camera's axis, z units ahead.</summary>
+        /// <summary>A plain projection: the screen's centre lies on the camera's axis, z units ahead, 100 pixels a unit.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position + transform.rotation *
-            new Vector3((p.x - Screen.width / 2f) / pixelesPorUnidad, (p.y - Screen.height / 2f) / pixelesPorUnidad, p.z);
+            new Vector3((p.x - Screen.width / 2f) / 100f, (p.y - Screen.height / 2f) / 100f, p.z);
     }
 
     public class Renderer : Component
@@ -120,7 +112,6 @@ namespace UnityEngine.Playables
         public event Action<PlayableDirector> stopped;
 
         public void Play() => state = PlayState.Playing;
-        public void Pause() => state = PlayState.Paused;
         public void Evaluate() { }
 
         public void Stop()
@@ -151,7 +142,6 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
         public VideoClip clip;
-        public bool isLooping;
         public double time;
         double duracionUrl;
         string direccion;
@@ -161,7 +151,6 @@ namespace UnityEngine.Video
         public bool isPlaying { get; private set; }
 
         public void Play() { if (enabled) isPlaying = true; }
-        public void Pause() => isPlaying = false;
         public void Stop() { isPlaying = false; time = 0; }
 
         void IConTiempo.Avanzar(float dt)
@@ -170,7 +159,7 @@ namespace UnityEngine.Video
             time += dt;
             if (time < length - 1e-6) return;
             time = 0;
-            isPlaying = isLooping;
+            isPlaying = false;
             loopPointReached?.Invoke(this);
         }
     }

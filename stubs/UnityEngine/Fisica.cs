@@ -97,7 +97,6 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origen, Vector3 direccion, out RaycastHit hit, float distancia) =>
             Raycast(new Ray(origen, direccion), out hit, distancia, ~0);
-        public static bool Raycast(Ray rayo, out RaycastHit hit, float distancia) => Raycast(rayo, out hit, distancia, ~0);
 
         /// <summary>The nearest collider in the mask that the ray enters; one it starts inside is not hit.</summary>
         public static bool Raycast(Ray rayo, out RaycastHit hit, float distancia, int mascara)
@@ -243,11 +242,11 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f, mass = 1f;
+        public float gravityScale = 1f;
         public bool isKinematic;
 
         public void AddForce(Vector2 fuerza, ForceMode2D modo = ForceMode2D.Force) =>
-            velocity += fuerza / mass * (modo == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
+            velocity += fuerza * (modo == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
     }
 
     public struct ContactPoint2D

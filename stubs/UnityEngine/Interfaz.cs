@@ -21,7 +21,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> oyentes = new List<UnityAction>();
         public void AddListener(UnityAction a) => oyentes.Add(a);
-        public void RemoveListener(UnityAction a) => oyentes.Remove(a);
         public void Invoke() { foreach (UnityAction a in oyentes.ToList()) a(); }
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> oyentes = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) => oyentes.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => oyentes.Remove(a);
         public void Invoke(T0 valor) { foreach (UnityAction<T0> a in oyentes.ToList()) a(valor); }
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 up => new Vector2(0, 1);
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
         public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
@@ -28,11 +27,9 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 right => new Vector3(1, 0, 0);
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
@@ -160,9 +157,6 @@ namespace UnityEngine
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static float Log10(float v) => MathF.Log10(v);
         public static float Sqrt(float v) => MathF.Sqrt(v);
-        public static float Abs(float v) => MathF.Abs(v);
-        public static float Min(float a, float b) => MathF.Min(a, b);
-        public static float Max(float a, float b) => MathF.Max(a, b);
         public static float MoveTowards(float actual, float destino, float maximo) =>
             MathF.Abs(destino - actual) <= maximo ? destino : actual + MathF.Sign(destino - actual) * maximo;
     }
@@ -174,6 +168,5 @@ namespace UnityEngine
         /// <summary>Integers exclude max, floats include it, as in Unity.</summary>
         public static int Range(int min, int max) => max <= min ? min : generador.Next(min, max);
         public static float Range(float min, float max) => min + (float)generador.NextDouble() * (max - min);
-        public static float value => (float)generador.NextDouble();
     }
 }

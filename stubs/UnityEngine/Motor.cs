@@ -102,7 +102,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = PasoFrame;
             Time.tiempoReal += PasoFrame;
             float paso = PasoFrame * Time.timeScale;
             Iniciar();

@@ -202,7 +202,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type tipo) => componentes.FirstOrDefault(c => !c.destruido && tipo.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public T[] GetComponents<T>() => componentes.Where(c => !c.destruido).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>()
         {
@@ -232,7 +231,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type tipo) => gameObject.GetComponent(tipo);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public bool CompareTag(string etiqueta) => gameObject.CompareTag(etiqueta);
         public void SendMessage(string metodo) => gameObject.SendMessage(metodo);
@@ -252,7 +250,6 @@ namespace UnityEngine
                     Motor.Llamar(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -275,12 +272,10 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine c) { if (c != null) c.terminada = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in Motor.corrutinas.Where(c => c.dueno == this)) c.terminada = true; }
 
         public void Invoke(string metodo, float tiempo) => Motor.invocaciones.Add(new Motor.Invocacion(this, metodo, Time.tiempo + tiempo, 0));
         public void InvokeRepeating(string metodo, float tiempo, float intervalo) => Motor.invocaciones.Add(new Motor.Invocacion(this, metodo, Time.tiempo + tiempo, intervalo));
-        public void CancelInvoke() => Motor.invocaciones.RemoveAll(i => i.dueno == this);
     }
 
     public class YieldInstruction { }
@@ -389,6 +384,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition;
-        public Vector2 sizeDelta;
     }
 }

@@ -46,8 +46,6 @@ namespace UnityEngine.Networking
         public string url { get; }
         public DownloadHandler downloadHandler { get; internal set; } = new DownloadHandler();
         public Result result { get; private set; } = Result.InProgress;
-        public string error { get; private set; }
-        public long responseCode { get; private set; }
 
         public UnityWebRequest(string url) { this.url = url; }
 
@@ -63,20 +61,16 @@ namespace UnityEngine.Networking
                 if (destino.IsFile)
                 {
                     downloadHandler.data = File.ReadAllBytes(destino.LocalPath);
-                    responseCode = 200;
                     result = Result.Success;
                     return;
                 }
                 using HttpResponseMessage respuesta = await cliente.GetAsync(destino);
-                responseCode = (long)respuesta.StatusCode;
                 downloadHandler.data = await respuesta.Content.ReadAsByteArrayAsync();
                 result = respuesta.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
-                if (!respuesta.IsSuccessStatusCode) error = "HTTP/1.1 " + responseCode;
             }
             catch (Exception e) when (e is HttpRequestException || e is IOException || e is TaskCanceledException || e is UriFormatException)
             {
                 result = Result.ConnectionError;
-                error = "Cannot connect to destination host";
             }
         }
 

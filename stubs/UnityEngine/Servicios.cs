@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         internal static double tiempo, tiempoReal;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = Motor.PasoFijo;
         public static float time => (float)tiempo;
@@ -22,7 +21,7 @@ namespace UnityEngine
 
         internal static void Reiniciar()
         {
-            tiempo = tiempoReal = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1f; timeSinceLevelLoad = 0; frameCount = 0;
+            tiempo = tiempoReal = 0; deltaTime = 0; timeScale = 1f; timeSinceLevelLoad = 0; frameCount = 0;
         }
     }
 
@@ -133,7 +132,6 @@ namespace UnityEngine
         public static void SetFloat(string clave, float valor) => Valores[clave] = new[] { "float", valor.ToString("R", CultureInfo.InvariantCulture) };
         public static void SetString(string clave, string valor) => Valores[clave] = new[] { "string", valor };
         public static bool HasKey(string clave) => Valores.ContainsKey(clave);
-        public static void DeleteKey(string clave) => Valores.Remove(clave);
         public static void DeleteAll() => Valores.Clear();
 
         public static void Save()
@@ -164,7 +162,6 @@ namespace UnityEngine
     {
         static readonly JsonSerializerOptions opciones = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, opciones);
-        public static string ToJson(object objeto) => JsonSerializer.Serialize(objeto, objeto.GetType(), opciones);
     }
 }
 
