@@ -13,12 +13,10 @@ using static UnityEngine.Motor;
 public class CasaPruebas2 : Prueba
 {
     static readonly Vector3 lejos = new Vector3(0, 0, -100);
-    static void Reabrir() { Assert.Empty(Errores); Terminar(); Reiniciar(); }
     static string Aviso(Casa c) => c.agarre.textMeshPro.text;
 
     static TextMeshProUGUI Rayo2(Casa c) => c.camara.gameObject.AddComponent<CollisionTrigger2>().textMeshPro = Texto();
 
-    static FadeInOut Fundido() => Nuevo<Image>().gameObject.AddComponent<FadeInOut>();
 
     static JumpscareRedBall Bola(Casa c, Vector3 lugar, Vector3 tamano)
     {

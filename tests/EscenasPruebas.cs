@@ -17,7 +17,6 @@ public class EscenasPruebas : Prueba
     static void Espacio() => Motor.Pulsar(KeyCode.Space);
     static GameObject Zona(float z = 0) => Caja(new Vector3(0, 0, z), Vector3.one, "Untagged", true).gameObject;
     static BoxCollider Jugador(float z = 0) => Caja(new Vector3(0, 0, z), Vector3.one, "Player");
-    static FadeInOut Fundido() { var f = Nuevo<FadeInOut>(); f.gameObject.AddComponent<Image>(); return f; }
     static int P(string clave) => PlayerPrefs.GetInt(clave);
     static void Ve(DokiDokiDialog d, string linea) => Assert.Equal(linea, d.texto1.text);
     void Chr() => File.WriteAllText(Path.Combine(datos, "monika.chr"), "");

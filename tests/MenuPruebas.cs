@@ -31,7 +31,6 @@ public class MenuPruebas : Prueba
     static float Db() { Resources.Load<AudioMixer>("NewAudioMixer").GetFloat("Volumen", out float v); return v; }
     static string[] Ajustes(Configuraciones c) => new[] { c.textoPantallaCompleta.text, c.textoSinFiltros.text, c.textoVideo.text, c.textoResolucion.text };
     static bool[] Aplicados(Configuraciones c) => new[] { Screen.fullScreen, c.postProcessLayer.enabled, c.scanlinesEffect.enabled, c.psx.enabled, c.videoPlayer.enabled };
-    static void Reabrir() { Assert.Empty(Motor.Errores); Motor.Terminar(); Motor.Reiniciar(); }
 
     [Fact]
     public void J1_Vistas_enlaces_salir_y_panel_de_noticias()

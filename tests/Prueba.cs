@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in keeps one scene and one clock: tests run one at a time.
@@ -36,6 +37,16 @@ public abstract class Prueba : IDisposable
     protected static T Nuevo<T>(string nombre = null) where T : Component, new() => Objeto(nombre ?? typeof(T).Name).AddComponent<T>();
 
     protected static TextMeshProUGUI Texto() => Nuevo<TextMeshProUGUI>();
+
+    protected static FadeInOut Fundido() => Nuevo<Image>().gameObject.AddComponent<FadeInOut>();
+
+    /// <summary>The next start: PlayerPrefs written, the host restarted with the same data folder.</summary>
+    protected static void Reabrir()
+    {
+        Assert.Empty(Motor.Errores);
+        Motor.Terminar();
+        Motor.Reiniciar();
+    }
 
     /// <summary>A box collider of the given size at a place.</summary>
     protected static BoxCollider Caja(Vector3 lugar, Vector3 tamano, string tag = "Untagged", bool trigger = false)
