@@ -45,7 +45,8 @@ namespace UnityEngine
         public bool isGrounded { get; private set; }
         protected override Vector3 Tamano => new Vector3(radius * 2, height, radius * 2);
 
-        /// <summary>Moves the transform; a downward move stops on the top of a collider below (or one its lower half sinks into).</summary>
+        /// <summary>Moves the transform; a downward move stops on the top of a collider below, or of one
+        /// that its lower half has sunk into.</summary>
         public void Move(Vector3 movimiento)
         {
             if (!enabled) return;
