@@ -44,7 +44,7 @@ public class DataMenu : MonoBehaviour
 
         persecuText.text = persecucionBoton.interactable ? "VOLVER A JUGAR PERSECUCIÓN" : "(Completar el bad ending)";
         banaVsMomo.text = botonBanaMomoExtras.interactable ? "BANA VS MOMO (VIDEO)" : "(Completar el juego)";
-        hardcore.text = extremoBoton.interactable ? "MODO EXTREMO: DESACTIVADO" : "?????????";
+        hardcore.text = extremoBoton.interactable ? (PlayerPrefs.GetInt("hardcore", 0) == 1 ? "MODO EXTREMO: ACTIVADO" : "MODO EXTREMO: DESACTIVADO") : "?????????";
 
     }
 

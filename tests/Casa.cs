@@ -136,6 +136,7 @@ public class Casa
         c.martillo = c.topo.hammer = Objeto("martillo").AddComponent<HammerCursor>();
         c.martillo.transform.SetParent(a.pantallaTopo.transform);
         c.martillo.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        c.martillo.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         c.martillo.camara = c.camara;
         c.martillo.hammer = c.martillo.gameObject.AddComponent<Animator>();
         c.martillo.hudPuzzleTOPO = c.topo;

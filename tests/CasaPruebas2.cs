@@ -307,22 +307,27 @@ public class CasaPruebas2 : Prueba
     public void J25_Granny_patrulla_y_persigue()
     {
         var c = Casa.Construir(); var p = new[] { new Vector3(0, 0, -60), new Vector3(4, 0, -60), new Vector3(0, 0, -64) };
-        var d = Abuela(c, Sala(new Vector3(0, .5f, 10)), p);
+        var sala = Sala(new Vector3(0, .5f, 10));
+        Caja(new Vector3(0, 0, 10), new Vector3(4, .2f, 30));
+        var d = Abuela(c, sala, p);
         var ai = d.grannyCode; ai.tiempoMaximo = 1;
-        var vistos = new List<(float t, Vector3 v)>();
-        while (Time.time < 20)
+        Frame();
+        var vistos = new List<(float t, Vector3 v)> { (Time.time, d.navmesh.destination) };
+        for (float espera = 0; Time.time < 20; espera = ai.tiempoDestino)
         {
             Frame();
-            if (vistos.Count == 0 || vistos[^1].v != d.navmesh.destination) vistos.Add((Time.time, d.navmesh.destination));
+            if (ai.tiempoDestino < espera) vistos.Add((Time.time, d.navmesh.destination));
         }
-        Assert.Equal(3, vistos.Take(3).Select(x => x.v).Distinct().Count());
-        Assert.True(vistos.Count > 4 && vistos.All(x => p.Contains(x.v)));
+        Assert.True(vistos.Count > 6 && vistos.All(x => p.Contains(x.v)));
+        for (int ronda = 0; ronda < 6; ronda += 3) Assert.Equal(3, vistos.Skip(ronda).Take(3).Select(x => x.v).Distinct().Count());
         for (int i = 2; i < vistos.Count; i++)
             Assert.True(vistos[i].t - vistos[i - 1].t >= Vector3.Distance(vistos[i - 1].v, vistos[i - 2].v) / 3.5f + 1);
         Ejes["Vertical"] = 1; Correr(.5f);
         Assert.Equal((false, true, 1f), (ai.persecucion, d.sala.EnSala, d.sala.pasosSonido.volume));
         Correr(.6f);
         Assert.True(ai.persecucion && d.navmesh.destination == c.jugador.transform.position);
+        c.jugador.transform.position = lejos; Correr(.1f);
+        Assert.Equal((false, 0f), (d.sala.EnSala, d.sala.pasosSonido.volume));
     }
 
     [Fact]

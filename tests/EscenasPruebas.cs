@@ -16,7 +16,12 @@ public class EscenasPruebas : Prueba
     static void Correr(float segundos) => Motor.Correr(segundos);
     static void Espacio() => Motor.Pulsar(KeyCode.Space);
     static GameObject Zona(float z = 0) => Caja(new Vector3(0, 0, z), Vector3.one, "Untagged", true).gameObject;
-    static BoxCollider Jugador(float z = 0) => Caja(new Vector3(0, 0, z), Vector3.one, "Player");
+    static BoxCollider Jugador(float z = 0)
+    {
+        BoxCollider c = Caja(new Vector3(0, 0, z), Vector3.one, "Player");
+        c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+        return c;
+    }
     static int P(string clave) => PlayerPrefs.GetInt(clave);
     static void Ve(DokiDokiDialog d, string linea) => Assert.Equal(linea, d.texto1.text);
     void Chr() => File.WriteAllText(Path.Combine(datos, "monika.chr"), "");

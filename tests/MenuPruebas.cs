@@ -108,7 +108,7 @@ public class MenuPruebas : Prueba
         Assert.Equal(activados, Extras(m));
         Reabrir();
         Assert.Equal(new[] { 1, 1, 1 }, Enteros("hardcore", "teletransporte", "rapido"));
-        m = Menu().menu;
+        m = Menu(1.1f).menu;
         Assert.Equal(activados, Extras(m));
         m.Hardcore(); m.Teletransporte(); m.TrucoRapido();
         Assert.Equal((0, 0, 0), (m.hardcore, m.teletransporteVar, m.rapidoVar));

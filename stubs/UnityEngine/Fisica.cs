@@ -35,6 +35,10 @@ namespace UnityEngine
         }
 
         internal bool Activo => enabled && !destruido && gameObject.activeInHierarchy;
+        /// <summary>Trigger pairs are reported only when one of the two has a body: a Rigidbody here or above, or a CharacterController.</summary>
+        internal bool ConCuerpo => this is CharacterController || Cuerpo<Rigidbody>(transform);
+
+        internal static bool Cuerpo<T>(Transform t) where T : Component => t != null && (t.GetComponent<T>() != null || Cuerpo<T>(t.parent));
     }
 
     public class BoxCollider : Collider { }
@@ -151,7 +155,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < todos.Count; j++)
                 {
                     Collider a = todos[i], b = todos[j];
-                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !a.bounds.Toca(b.bounds, 0)) continue;
+                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !(a.ConCuerpo || b.ConCuerpo) || !a.bounds.Toca(b.bounds, 0)) continue;
                     ahora.Add((a, b));
                     if (a.Activo && b.Activo) Motor.Mensaje(a.gameObject, "OnTriggerStay", b);
                     if (a.Activo && b.Activo) Motor.Mensaje(b.gameObject, "OnTriggerStay", a);
@@ -178,7 +182,7 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        if (!a.bounds.Toca(b.bounds, 0)) continue;
+                        if (!(Collider.Cuerpo<Rigidbody2D>(a.transform) || Collider.Cuerpo<Rigidbody2D>(b.transform)) || !a.bounds.Toca(b.bounds, 0)) continue;
                         Motor.Mensaje(a.gameObject, "OnTriggerStay2D", b);
                         if (b.Activo && a.Activo) Motor.Mensaje(b.gameObject, "OnTriggerStay2D", a);
                         continue;
