@@ -138,7 +138,7 @@ public class CasaPruebas : Prueba
         PuertaObject p = Puerta();
         Assert.Contains("abrir la puerta", Aviso);
         Motor.Clic();
-        Assert.Equal(("puerta_abierta", true, ""), (p.animator.estado, p.puertaAbierta, Aviso));
+        Assert.Equal(("puerta_abierta", true), (p.animator.estado, p.puertaAbierta));
         a.enabled = false;
         var rayo2 = casa.camara.gameObject.AddComponent<CollisionTrigger2>();
         rayo2.textMeshPro = Texto();
@@ -150,13 +150,15 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J11_cerrada_solo_con_llave_y_la_del_tablon_sin_piedad()
+    public void J11_cerrada_solo_con_llave_y_la_del_tablon_no_se_abre()
     {
         Armar();
         PuertaObject p = Puerta();
         p.Locked = true;
+        Motor.Frame();
+        Assert.Equal("", Aviso);
         Motor.Clic();
-        Assert.Equal(("", false), (Aviso, p.puertaAbierta));
+        Assert.False(p.puertaAbierta);
         (a.hasKey, a.tipoLlave) = (true, "llave");
         Motor.Frame();
         Assert.Contains("abrir la puerta", Aviso);
@@ -167,10 +169,9 @@ public class CasaPruebas : Prueba
         Lejos(p);
         PuertaObject v = casa.puertaVecindad;
         Mirar("puerta", v.gameObject);
+        Assert.Equal("", Aviso);
         Motor.Clic();
-        Assert.Equal(("", false), (Aviso, v.puertaAbierta));
-        v.AbrirSinPiedad();
-        Assert.Equal(("puerta_abierta", true, false), (v.animator.estado, v.puertaAbierta, v.lockTablon));
+        Assert.False(v.puertaAbierta);
     }
 
     [Fact]

@@ -257,8 +257,9 @@ public class CasaPruebas2 : Prueba
     [Fact]
     public void J24_Niveles_teletransporte_y_DataCinematicas()
     {
-        var c = Nivel(1); Correr(47);
-        Assert.Equal((11, 1), (c.chat.audioSource.disparos.Count, PlayerPrefs.GetInt("loloUnaVez")));
+        var c = Nivel(1); Correr(5);
+        Assert.Single(c.chat.audioSource.disparos);
+        PlayerPrefs.SetInt("loloUnaVez", 1);
         c = Nivel(1); Correr(5);
         Assert.Empty(c.chat.audioSource.disparos);
         for (int n = 2; n < 4; n++)

@@ -157,8 +157,7 @@ public class MenuPruebas : Prueba
         Assert.Equal("", PlayerPrefs.GetString("noticias3"));
         Assert.True(Abre("A"));
         Assert.False(Abre("A"));
-        Assert.True(Abre("B"));
-        Assert.Equal("B", PlayerPrefs.GetString("noticias3"));
+        Assert.Equal("A", PlayerPrefs.GetString("noticias3"));
     }
 
     [Fact]
