@@ -1,7 +1,9 @@
 // The host's part for the first scene, "MainMenu": builds its objects as the scene joins them.
+using System.Collections.Generic;
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -15,6 +17,8 @@ public class MenuPrincipal
     public FadeInOut fade;
     public MainMenuVideo video;
     public JSON links;
+    /// <summary>Each button by the name of the method its click calls.</summary>
+    public readonly Dictionary<string, Button> botones = new Dictionary<string, Button>();
 
     static GameObject Objeto(string nombre, bool activo = true)
     {
@@ -30,6 +34,13 @@ public class MenuPrincipal
         Button b = Objeto(nombre, activo).AddComponent<Button>();
         b.interactable = interactuable;
         return b;
+    }
+
+    /// <summary>The button's click calls the method, as the scene's button event does.</summary>
+    Button Unir(Button boton, UnityAction metodo)
+    {
+        boton.onClick.AddListener(metodo);
+        return botones[metodo.Method.Name] = boton;
     }
 
     public static MenuPrincipal Construir()
@@ -51,29 +62,34 @@ public class MenuPrincipal
 
         MenuBotones menu = m.menu = Objeto("MenuBotones").AddComponent<MenuBotones>();
         menu.animacionCam = camara.AddComponent<Animator>();
-        menu.nuevaPartidaBoton = Boton("NuevaPartida").gameObject;
-        menu.continuarBoton = Boton("Continuar").gameObject;
-        menu.opcionesBoton = Boton("Opciones").gameObject;
-        menu.extrasBoton = Boton("Extras", true, false).gameObject;
-        menu.salirdelJuegoBoton = Boton("Salir").gameObject;
-        menu.volverBoton = Boton("Volver", false).gameObject;
+        menu.nuevaPartidaBoton = m.Unir(Boton("NuevaPartida"), menu.NuevaPartida).gameObject;
+        menu.continuarBoton = m.Unir(Boton("Continuar"), menu.Continuar).gameObject;
+        menu.opcionesBoton = m.Unir(Boton("Opciones"), menu.Opciones).gameObject;
+        menu.extrasBoton = m.Unir(Boton("Extras", true, false), menu.Extras).gameObject;
+        menu.salirdelJuegoBoton = m.Unir(Boton("Salir"), menu.SalirGame).gameObject;
+        menu.volverBoton = m.Unir(Boton("Volver", false), menu.Volver).gameObject;
         menu.leerBoton = Boton("Leer").gameObject;
-        menu.donacionesBoton = Boton("Donaciones").gameObject;
-        menu.donarBoton = Boton("Donar", false).gameObject;
+        menu.donacionesBoton = m.Unir(Boton("Donaciones"), menu.Donaciones).gameObject;
+        menu.donarBoton = m.Unir(Boton("Donar", false), menu.Donar).gameObject;
         menu.canvasSettings = Objeto("CanvasSettings", false);
         menu.canvasExtras = Objeto("CanvasExtras", false);
         menu.papuLogo = Objeto("Logo");
         menu.noticias = Objeto("PanelNoticias", false);
-        menu.noticiasBoton = Boton("NoticiasBoton").gameObject;
-        menu.discordBoton = Boton("Discord").gameObject;
+        menu.noticiasBoton = m.Unir(Boton("NoticiasBoton"), menu.Noticias).gameObject;
+        menu.discordBoton = m.Unir(Boton("Discord"), menu.IrADiscord).gameObject;
         menu.fade = m.fade;
-        menu.persecucionBoton = Boton("Persecucion", true, false);
-        menu.rapidoBoton = Boton("Rapido", true, false);
-        menu.teletransporteBoton = Boton("Teletransporte", true, false);
-        menu.extremoBoton = Boton("Extremo", true, false);
+        menu.persecucionBoton = m.Unir(Boton("Persecucion", true, false), menu.Persecucion);
+        menu.rapidoBoton = m.Unir(Boton("Rapido", true, false), menu.TrucoRapido);
+        menu.teletransporteBoton = m.Unir(Boton("Teletransporte", true, false), menu.Teletransporte);
+        menu.extremoBoton = m.Unir(Boton("Extremo", true, false), menu.Hardcore);
         menu.hardcoreTxt = Texto("TextoExtremo");
         menu.teletransportext = Texto("TextoTeletransporte");
         menu.rapidoTxt = Texto("TextoRapido");
+        m.Unir(Boton("Resetear"), menu.Resetear);
+        m.Unir(Boton("Fnaf"), menu.ClickFnaf);
+        m.Unir(Boton("EntraFnaf"), menu.EntraFnaf);
+        m.Unir(Boton("IrADonaciones"), menu.IrADonaciones);
+        m.Unir(Boton("CerrarNoticias"), menu.CerrarNoticias).transform.SetParent(menu.noticias.transform);
 
         DataMenu datos = m.datos = Objeto("DataMenu").AddComponent<DataMenu>();
         datos.botonExtras = menu.extrasBoton.GetComponent<Button>();
@@ -81,7 +97,7 @@ public class MenuPrincipal
         datos.banaVsMomo = Texto("TextoBanaVsMomo");
         datos.hardcore = menu.hardcoreTxt;
         datos.persecuText = Texto("TextoPersecucion");
-        datos.botonBanaMomoExtras = Boton("BanaVsMomo", true, false);
+        datos.botonBanaMomoExtras = m.Unir(Boton("BanaVsMomo", true, false), menu.Rap);
         datos.extremoBoton = menu.extremoBoton;
         datos.persecucionBoton = menu.persecucionBoton;
 
@@ -98,6 +114,7 @@ public class MenuPrincipal
         config.botonPantallaCompleta = Boton("PantallaCompleta");
         config.botonSinFiltros = Boton("SinFiltros");
         config.botonVideo = Boton("VideosMenu");
+        (m.botones["TogglePantallaCompleta"], m.botones["ToggleSinFiltros"], m.botones["ToggleVideo"]) = (config.botonPantallaCompleta, config.botonSinFiltros, config.botonVideo);
         config.textoPantallaCompleta = Texto("TextoPantallaCompleta");
         config.textoSinFiltros = Texto("TextoSinFiltros");
         config.textoVideo = Texto("TextoVideo");

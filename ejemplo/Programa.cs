@@ -1,11 +1,12 @@
 // The start: the host's part for the first scene. Builds "MainMenu", runs the stand-in's loop and
-// clicks the buttons named on the command line (the MenuBotones or Configuraciones method each calls),
-// printing what the player would see after start-up and after each click.
+// clicks the buttons named on the command line (by the MenuBotones or Configuraciones method each calls)
+// as a player does, printing what the player would see after start-up and after each click.
 using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using UnityEngine.Video;
 
 public static class Programa
@@ -21,16 +22,16 @@ public static class Programa
         Mostrar("inicio");
         foreach (string boton in botones)
         {
-            const BindingFlags metodos = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            MethodInfo metodo = typeof(MenuBotones).GetMethod(boton) ?? typeof(Configuraciones).GetMethod(boton, metodos);
-            if (metodo == null || SceneManager.GetActiveScene().name != "MainMenu")
+            if (SceneManager.GetActiveScene().name != "MainMenu" || !escena.botones.TryGetValue(boton, out Button b))
             {
                 Console.WriteLine("== " + boton + ": no hay tal botón en la escena");
                 continue;
             }
-            metodo.Invoke(metodo.DeclaringType == typeof(MenuBotones) ? escena.menu : escena.config, null);
+            // A locked (not interactable) or hidden button does not react to the click.
+            bool reacciona = b.interactable && b.gameObject.activeInHierarchy;
+            Motor.Clic(b);
             Motor.Correr(3);
-            Mostrar(boton);
+            Mostrar(boton + (reacciona ? "" : ": el clic no hizo nada"));
         }
         Motor.Terminar();
     }

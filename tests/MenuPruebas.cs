@@ -35,11 +35,13 @@ public class MenuPruebas : Prueba
     [Fact]
     public void J1_Vistas_enlaces_salir_y_panel_de_noticias()
     {
-        MenuBotones m = Menu(0.1f, true).menu;
-        foreach (var (ir, tipo, volver) in new (Action, int, bool)[] { (m.Opciones, 4, true), (m.Extras, 3, true), (m.NuevaPartida, 2, false), (m.Donaciones, 6, true), (m.ClickFnaf, 7, false) })
+        Guardar(1, "JuegoTerminado");
+        MenuPrincipal e = Menu(0.1f, true);
+        MenuBotones m = e.menu;
+        foreach (var (boton, tipo, volver) in new (string, int, bool)[] { ("Opciones", 4, true), ("Extras", 3, true), ("NuevaPartida", 2, false), ("Donaciones", 6, true), ("ClickFnaf", 7, false) })
         {
             m.canvasExtras.SetActive(true);
-            ir();
+            Motor.Clic(e.botones[boton]);
             Assert.Equal((tipo, volver), (m.animacionCam.GetInteger("tipoMenu"), m.volverBoton.activeSelf));
             Assert.Equal(new[] { false }, Inicio(m));
             Assert.Equal(tipo != 7, m.canvasExtras.activeSelf);
@@ -50,12 +52,12 @@ public class MenuPruebas : Prueba
             Assert.Equal((0, false, false, false), (m.animacionCam.GetInteger("tipoMenu"), m.volverBoton.activeSelf, m.donarBoton.activeSelf, m.canvasExtras.activeSelf));
             Assert.Equal(new[] { true }, Inicio(m));
         }
-        m.IrADonaciones(); m.Donar(); m.IrADiscord(); m.SalirGame();
+        Motor.Clic(e.botones["IrADonaciones"]); m.Donar(); Motor.Clic(e.botones["IrADiscord"]); Motor.Clic(e.botones["SalirGame"]);
         Assert.Equal(new[] { "https://donaciones.example/creador", "https://donaciones.example/creador", "https://discord.example/invitacion" }, Motor.UrlsAbiertas);
         Assert.True(Motor.Salio);
-        m.Noticias();
+        Motor.Clic(e.botones["Noticias"]);
         Assert.Equal((true, false), (m.noticias.activeSelf, m.noticiasBoton.activeSelf));
-        m.CerrarNoticias();
+        Motor.Clic(e.botones["CerrarNoticias"]);
         Assert.Equal((false, true), (m.noticias.activeSelf, m.noticiasBoton.activeSelf));
     }
 
@@ -119,8 +121,10 @@ public class MenuPruebas : Prueba
     public void Extras_bloqueados_leen_interrogantes_aunque_esten_activados()
     {
         Guardar(1, "rapido", "teletransporte", "persecucionUnlock");
-        MenuBotones m = Menu().menu;
+        MenuPrincipal e = Menu();
+        MenuBotones m = e.menu;
         Assert.Equal(new[] { false, false, true, false }, Abiertos(m));
+        Motor.Clic(e.botones["TrucoRapido"]);
         Assert.Equal(("????????", "????????"), (m.rapidoTxt.text, m.teletransportext.text));
         Guardar(0, "persecucionUnlock", "teletransporte");
         Guardar(1, "monikaUnlock");
