@@ -114,7 +114,9 @@ public class MenuPrincipal
         config.botonPantallaCompleta = Boton("PantallaCompleta");
         config.botonSinFiltros = Boton("SinFiltros");
         config.botonVideo = Boton("VideosMenu");
-        (m.botones["TogglePantallaCompleta"], m.botones["ToggleSinFiltros"], m.botones["ToggleVideo"]) = (config.botonPantallaCompleta, config.botonSinFiltros, config.botonVideo);
+        m.botones["TogglePantallaCompleta"] = config.botonPantallaCompleta;
+        m.botones["ToggleSinFiltros"] = config.botonSinFiltros;
+        m.botones["ToggleVideo"] = config.botonVideo;
         config.textoPantallaCompleta = Texto("TextoPantallaCompleta");
         config.textoSinFiltros = Texto("TextoSinFiltros");
         config.textoVideo = Texto("TextoVideo");

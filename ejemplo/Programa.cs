@@ -28,8 +28,7 @@ public static class Programa
                 continue;
             }
             // A locked (not interactable) or hidden button does not react to the click.
-            bool reacciona = b.interactable && b.gameObject.activeInHierarchy;
-            Motor.Clic(b);
+            bool reacciona = Motor.Clic(b);
             Motor.Correr(3);
             Mostrar(boton + (reacciona ? "" : ": el clic no hizo nada"));
         }

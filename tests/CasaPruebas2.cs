@@ -309,10 +309,11 @@ public class CasaPruebas2 : Prueba
     {
         var c = Casa.Construir(); var p = new[] { new Vector3(0, 0, -60), new Vector3(4, 0, -60), new Vector3(0, 0, -64) };
         var sala = Sala(new Vector3(0, .5f, 10));
-        Caja(new Vector3(0, 0, 10), new Vector3(4, .2f, 30));
+        Caja(new Vector3(0, 0, 10), new Vector3(4, .2f, 30)); // the room's floor, inside its trigger
         var d = Abuela(c, sala, p);
         var ai = d.grannyCode; ai.tiempoMaximo = 1;
         Frame();
+        // Each patrol pick restarts tiempoDestino, a pick of the point she stands on too.
         var vistos = new List<(float t, Vector3 v)> { (Time.time, d.navmesh.destination) };
         for (float espera = 0; Time.time < 20; espera = ai.tiempoDestino)
         {

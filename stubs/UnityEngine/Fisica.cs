@@ -35,10 +35,9 @@ namespace UnityEngine
         }
 
         internal bool Activo => enabled && !destruido && gameObject.activeInHierarchy;
-        /// <summary>Trigger pairs are reported only when one of the two has a body: a Rigidbody here or above, or a CharacterController.</summary>
-        internal bool ConCuerpo => this is CharacterController || Cuerpo<Rigidbody>(transform);
-
-        internal static bool Cuerpo<T>(Transform t) where T : Component => t != null && (t.GetComponent<T>() != null || Cuerpo<T>(t.parent));
+        /// <summary>A trigger pair is reported only when one of the two has a body: a CharacterController, or a
+        /// Rigidbody on its object or above.</summary>
+        internal bool ConCuerpo => this is CharacterController || Physics.Cuerpo<Rigidbody>(transform);
     }
 
     public class BoxCollider : Collider { }
@@ -96,6 +95,9 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> pares2D = new HashSet<(Collider2D, Collider2D)>();
 
         internal static void Reiniciar() { pares.Clear(); pares2D.Clear(); }
+
+        /// <summary>Whether the object or one above it has the body (Rigidbody or Rigidbody2D).</summary>
+        internal static bool Cuerpo<T>(Transform t) where T : Component => t != null && (t.GetComponent<T>() != null || Cuerpo<T>(t.parent));
 
         internal static List<Collider> Colisionadores() =>
             Motor.Objetos().Where(g => g.activeInHierarchy).SelectMany(g => g.componentes.OfType<Collider>()).Where(c => c.enabled).ToList();
@@ -182,7 +184,7 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        if (!(Collider.Cuerpo<Rigidbody2D>(a.transform) || Collider.Cuerpo<Rigidbody2D>(b.transform)) || !a.bounds.Toca(b.bounds, 0)) continue;
+                        if (!(Cuerpo<Rigidbody2D>(a.transform) || Cuerpo<Rigidbody2D>(b.transform)) || !a.bounds.Toca(b.bounds, 0)) continue;
                         Motor.Mensaje(a.gameObject, "OnTriggerStay2D", b);
                         if (b.Activo && a.Activo) Motor.Mensaje(b.gameObject, "OnTriggerStay2D", a);
                         continue;

@@ -93,10 +93,12 @@ namespace UnityEngine
             BotonesMouse[boton] = true; Correr(segundos); BotonesMouse[boton] = botonesAntes[boton] = false;
         }
 
-        /// <summary>A click on a UI button: only an interactable button that is shown reacts.</summary>
-        public static void Clic(UI.Button boton)
+        /// <summary>A click on a UI button: only an interactable button that is shown reacts; says whether it did.</summary>
+        public static bool Clic(UI.Button boton)
         {
-            if (boton.interactable && boton.gameObject.activeInHierarchy) boton.onClick.Invoke();
+            if (!boton.interactable || !boton.gameObject.activeInHierarchy) return false;
+            boton.onClick.Invoke();
+            return true;
         }
 
         public static void Frame()
