@@ -28,8 +28,12 @@ public class CollisionTrigger2 : MonoBehaviour
 
 
 
-            // A hit whose tag matches no case leaves the previous prompt text on screen; only a
-            // complete miss clears it.
+            // Each hit starts clear, as a miss does; the case that applies writes the prompt and
+            // the delivery flag again.
+            textMeshPro.text = "";
+            if(deli != null){
+                deli.delivery = false;
+            }
             switch (hit.collider.tag)
                 {
 
@@ -140,7 +144,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     case "puertaRubius":
                      PuertaRubius puertaRubius = hit.collider.GetComponent<PuertaRubius>();
                      // The exit door only reacts after abierto has been set elsewhere; a closed
-                     // one leaves the old prompt untouched.
+                     // one shows no prompt.
                      if(puertaRubius.abierto){
                             textMeshPro.text = "[" + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir la PUERTA.";    
                      

@@ -64,6 +64,15 @@ public class DataEscena : MonoBehaviour
 
                 characterController.enabled = true;
                 break;
+            case 4:
+                // Level 4, stored by the chase cutscene, keeps all of level 3's changes.
+                lvl3();
+                characterController.enabled = false;
+
+                personaje.gameObject.transform.position = transformLvl4.gameObject.transform.position;
+
+                characterController.enabled = true;
+                break;
 
         }
        

@@ -36,6 +36,7 @@ public class GrannyDetector : MonoBehaviour
     public NavMeshAgent navmesh;
     public float varianteVelocidad = 1f;
     float velocidadCambiante;
+    bool velocidadCambiada;
     public float velocidadCambianteHardcore;
 
     void Start()
@@ -80,14 +81,16 @@ public class GrannyDetector : MonoBehaviour
 
         if (rangoActual < rangoDePersecucion && fps.Caminando)
         {
-            // Walking within range builds tiempoDelay; out of range it decays at 0.8 of real time.
+            // Walking within range builds tiempoDelay; otherwise it decays at 0.8 of real time and
+            // the chase flag drops.
             tiempoDelay += Time.deltaTime;
 
             persecucion = true;
         }
-        else if (tiempoDelay > 0)
+        else
         {
-            tiempoDelay -= Time.deltaTime * 0.8f;
+            if (tiempoDelay > 0)
+                tiempoDelay -= Time.deltaTime * 0.8f;
 
             persecucion = false;
         }
@@ -119,12 +122,13 @@ public class GrannyDetector : MonoBehaviour
 
     public void cambiaVelocidad()
     {
-        // This multiplies speed again on every trigger, so repeated chases compound, e.g. a factor
-        // of 1.5 twice gives 2.25 times the speed.
-        if (velocidadCambiante > 0)
+        // The speed is multiplied on the first trigger only, so a chase that keeps triggering every
+        // frame does not compound it.
+        if (velocidadCambiante > 0 && !velocidadCambiada)
         {
             navmesh.speed = navmesh.speed * velocidadCambiante;
             navmesh.angularSpeed = navmesh.angularSpeed * velocidadCambiante;
+            velocidadCambiada = true;
         }
     }
 }

@@ -10,9 +10,11 @@ public class GrannyTeEscucha : MonoBehaviour
 
     public void OnTriggerStay(Collider other)
     {
-        // Any collider inside the trigger overwrites EnSala, so a non-Player collider in the
-        // trigger sets it to false.
-        EnSala = other.CompareTag("Player");
+        // Only the player sets EnSala; OnTriggerExit clears it when the player leaves.
+        if (other.CompareTag("Player"))
+        {
+            EnSala = true;
+        }
 
         if(pasosSonido != null)
         {

@@ -18,9 +18,9 @@ public class JSON : MonoBehaviour
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
 
-        // Only connection errors are caught; HTTP or parse failures fall through to the parsing
+        // Connection and HTTP errors are caught; only a successful answer goes on to the parsing
         // step.
-        if (request.result == UnityWebRequest.Result.ConnectionError)
+        if (request.result != UnityWebRequest.Result.Success)
         {
             Debug.Log("Error de conexión");
         }
@@ -38,5 +38,7 @@ public class JSON : MonoBehaviour
                 Debug.Log("Enlace: " + enlace);
             }
         }
+
+        request.Dispose();
     }
 }

@@ -48,8 +48,8 @@ public class MainMenuVideo : MonoBehaviour
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
 
-        // Only connection errors are filtered; any other result still goes on to JSON parsing.
-        if (request.result == UnityWebRequest.Result.ConnectionError)
+        // Connection and HTTP errors are filtered; only a successful answer goes on to JSON parsing.
+        if (request.result != UnityWebRequest.Result.Success)
         {
             Debug.Log("Error de conexión");
         }
@@ -68,6 +68,8 @@ public class MainMenuVideo : MonoBehaviour
             // Play a random video from the list
             PlayRandomVideo();
         }
+
+        request.Dispose();
     }
 
     /// <summary>

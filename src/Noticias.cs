@@ -32,14 +32,14 @@ public class Noticias : MonoBehaviour
     }
 
    /// <summary>
-   /// Only connection errors are skipped; other failures still try to parse the body.
+   /// Connection and HTTP errors are skipped; only a successful answer is parsed.
    /// </summary>
    private IEnumerator GetData(string url)
    {
       UnityWebRequest request = UnityWebRequest.Get(url);
       yield return request.SendWebRequest();
 
-         if (request.result == UnityWebRequest.Result.ConnectionError)
+         if (request.result != UnityWebRequest.Result.Success)
          {
             Debug.Log("Error de conexión");
          }
@@ -85,7 +85,7 @@ public class Noticias : MonoBehaviour
       UnityWebRequest request = UnityWebRequestTexture.GetTexture(url);
       yield return request.SendWebRequest();
 
-         if (request.result == UnityWebRequest.Result.ConnectionError)
+         if (request.result != UnityWebRequest.Result.Success)
          {
             Debug.Log("Error de conexión");
          }

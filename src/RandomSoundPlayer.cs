@@ -54,6 +54,12 @@ public class RandomSoundPlayer : MonoBehaviour
             return;
         }
 
+        // A switch to a shorter list can leave every one of its indexes played; the set starts again.
+        if (playedIndexes.Count >= currentClips.Count)
+        {
+            playedIndexes.Clear();
+        }
+
         int randomIndex = Random.Range(0, currentClips.Count);
         // Indexes already played are skipped until the whole set has been played, then the set is
         // cleared.

@@ -126,6 +126,8 @@ public class SC_FPSController : MonoBehaviour
         {
             // Realiza el salto
             moveDirection.y = jumpSpeed;
+            // Closes the window, so a second press while rising gives no second jump.
+            coyoteTimer = coyoteTime;
         }
 
         if (playerHead != null)

@@ -201,6 +201,7 @@ public class Casa
         d.transformLvl4 = Objeto("checkpoint4");
         d.transformLvl2.transform.position = new Vector3(10, 0, 0);
         d.transformLvl3.transform.position = new Vector3(20, 0, 0);
+        d.transformLvl4.transform.position = new Vector3(30, 0, 0);
         d.redballPantalla = a.redballPantalla;
         d.granny = c.fernan.granny;
         d.pin = c.pin;

@@ -216,6 +216,9 @@ public class CasaPruebas2 : Prueba
         var c = Casa.Construir(); var d = Entrega(c, true, out var t); var e = d.cinematica.eliminarObjeto;
         Frame();
         Assert.Contains("para abrir la puerta", t.text);
+        var pared = Caja(c.camara.transform.position + c.camara.transform.forward, Vector3.one * .5f); Frame();
+        Assert.Equal(("", false), (t.text, d.delivery));
+        pared.enabled = false; Frame();
         Clic(); Correr(1.4f); Pulsar(KeyCode.Space);
         Assert.Equal((0f, false), (e.grillos.volume, e.objetoAEliminar == null));
         Correr(1.1f);
@@ -262,11 +265,11 @@ public class CasaPruebas2 : Prueba
         PlayerPrefs.SetInt("loloUnaVez", 1);
         c = Nivel(1); Correr(5);
         Assert.Empty(c.chat.audioSource.disparos);
-        for (int n = 2; n < 4; n++)
+        for (int n = 2; n < 5; n++)
         {
             c = Nivel(n, 1);
             Assert.True(c.agarre.linterna.activeSelf && c.datos.linternaModelo3d.activeSelf && c.datos.linternaMesa == null && c.fernan.granny.activeSelf);
-            Assert.Equal(("Untagged", "puerta_abierta", n * 10f - 10, n == 3, n == 3), (c.agarre.redballPantalla.tag, c.pin.puerta.estado,
+            Assert.Equal(("Untagged", "puerta_abierta", n * 10f - 10, n > 2, n > 2), (c.agarre.redballPantalla.tag, c.pin.puerta.estado,
                 c.jugador.transform.position.x, c.tablon == null && c.clavos.All(k => k == null), c.puertaVecindad.puertaAbierta));
         }
         Pulsar(KeyCode.Alpha3);
@@ -344,6 +347,10 @@ public class CasaPruebas2 : Prueba
         Assert.Equal((9f, false, 0f), (d.navmesh.speed, d.grannyCode.persecucion, s.volume));
         Correr(.4f);
         Assert.Equal((true, 18f, .5f, 1f), (d.grannyCode.persecucion, d.navmesh.speed, d.delayDeteccion, s.volume));
+        // In the danger range the chase fires every frame: the speed is raised once, the flag drops when she stops.
+        d.rangoPeligroso = 100; Correr(.1f); Ejes["Vertical"] = 0; Correr(.1f);
+        Assert.Equal((false, 18f), (d.persecucion, d.navmesh.speed));
+        Ejes["Vertical"] = 1;
         Correr(4.5f);
         Assert.Equal((false, 0f, 0f), (d.sala.EnSala, d.sala.pasosSonido.volume, s.volume));
     }
@@ -353,13 +360,17 @@ public class CasaPruebas2 : Prueba
     {
         Casa.Construir(); var sala = Sala(Vector3.zero);
         sala.donRamon = true; sala.donRamonObj = Objeto("ramon", false);
-        var d = Sonidos(sala).disparos;
+        var s = Sonidos(sala); var d = s.disparos;
         Correr(239.9f);
         Assert.False(sala.donRamonObj.activeSelf);
         Correr(.2f);
         Assert.True(sala.donRamonObj.activeSelf);
         Assert.Equal(48, d.Count);
         for (int i = 0; i < 48; i += 3) Assert.Equal(3, d.Skip(i).Take(3).Distinct().Count());
+        // A switch to a shorter list whose indexes were all played starts it again.
+        var r = s.GetComponent<RandomSoundPlayer>(); var otro = new AudioClip(); r.alternateSoundClips = new List<AudioClip> { otro };
+        for (int i = 0; i < 4; i++) { Correr(5); r.useAlternateClips = true; Correr(5); r.useAlternateClips = false; }
+        Assert.Equal(4, d.Count(x => x == otro));
     }
 
     [Fact]
