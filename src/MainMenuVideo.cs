@@ -48,7 +48,8 @@ public class MainMenuVideo : MonoBehaviour
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
 
-        // Connection and HTTP errors are filtered; only a successful answer goes on to JSON parsing.
+        // Connection and HTTP errors are filtered; only a successful answer goes on to JSON
+        // parsing.
         if (request.result != UnityWebRequest.Result.Success)
         {
             Debug.Log("Error de conexión");

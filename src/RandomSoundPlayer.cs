@@ -54,7 +54,8 @@ public class RandomSoundPlayer : MonoBehaviour
             return;
         }
 
-        // A switch to a shorter list can leave every one of its indexes played; the set starts again.
+        // A switch to a shorter list can leave every one of its indexes played; the set starts
+        // again.
         if (playedIndexes.Count >= currentClips.Count)
         {
             playedIndexes.Clear();
