@@ -461,17 +461,17 @@ public class CollisionTrigger : MonoBehaviour
                     break;
 
                 case "pala":
-                    var palaAbre = hit.collider.GetComponent<PalaObject>();
+                    var pala = hit.collider.GetComponent<PalaObject>();
 
 
                     // The "moneda7" pref must equal exactly 1 for the shovel to react.
                     int numeroPuchetas = PlayerPrefs.GetInt("moneda7", 0);
 
-                    if (palaAbre.agarrable == true && numeroPuchetas == 1)
+                    if (pala.agarrable == true && numeroPuchetas == 1)
                     {
                         textMeshPro.text = "<color=red>agarrar.";
                     }
-                    else if (palaAbre.agarrable == false && numeroPuchetas == 1)
+                    else if (pala.agarrable == false && numeroPuchetas == 1)
                     {
                         textMeshPro.text = "<color=red>777 monedas.";
                     }
@@ -482,9 +482,9 @@ public class CollisionTrigger : MonoBehaviour
 
                     if (Input.GetMouseButton(0))
                     {
-                        if (numeroPuchetas == 1 && palaAbre.agarrable == true)
+                        if (numeroPuchetas == 1 && pala.agarrable == true)
                         {
-                            palaAbre.CrearArchivoMonika();
+                            pala.CrearArchivoMonika();
                         }
                     }
                     break;
@@ -510,7 +510,7 @@ public class CollisionTrigger : MonoBehaviour
                     break;
 
                 case "palanca":
-                    var paladora = hit.collider.GetComponent<PalancaObject>();
+                    var palanca = hit.collider.GetComponent<PalancaObject>();
 
 
                     textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color>] para agarrar la <color=red>PALANCA.";
@@ -520,13 +520,13 @@ public class CollisionTrigger : MonoBehaviour
                     {
                         // Taking the lever hides the flashlight HUD and removes the table
                         // flashlight.
-                        if (paladora.palanca != null)
+                        if (palanca.palanca != null)
                         {
                             conPalanca = true;
                             linternaHud.gameObject.SetActive(false);
                             palancaHud.SetActive(true);
                             Destroy(linternaMesa);
-                            paladora.destruir();
+                            palanca.destruir();
 
                         }
 

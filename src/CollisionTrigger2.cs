@@ -52,8 +52,8 @@ public class CollisionTrigger2 : MonoBehaviour
                     case "puerta":
                     // Assumes every "puerta" collider carries a PuertaObject; a missing component
                     // throws here.
-                    PuertaObject pj = hit.collider.GetComponent<PuertaObject>();
-                    if (!pj.lockTablon && !pj.puertaAbierta && !pj.Locked)
+                    PuertaObject puerta = hit.collider.GetComponent<PuertaObject>();
+                    if (!puerta.lockTablon && !puerta.puertaAbierta && !puerta.Locked)
                     {
                         textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir la puerta.";
                     }
@@ -61,7 +61,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     // physics step the button is held, even on a locked or open door.
                     if (Input.GetMouseButton(0))
                     {
-                        pj.Abrir();
+                        puerta.Abrir();
                         textMeshPro.text = "";
                     }
                     
@@ -69,13 +69,13 @@ public class CollisionTrigger2 : MonoBehaviour
 
                     case "armario":
 
-                    ArmarioObject ar = hit.collider.GetComponent<ArmarioObject>();
+                    ArmarioObject armario = hit.collider.GetComponent<ArmarioObject>();
 
                     // Open and closed wardrobes get mirrored prompts; a locked one shows an empty
                     // prompt and ignores clicks in either state.
-                    if (!ar.abierto)
+                    if (!armario.abierto)
                     {
-                        if (!ar.lockeado)
+                        if (!armario.lockeado)
                         {
                             textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir el armario.";
                         }
@@ -83,15 +83,15 @@ public class CollisionTrigger2 : MonoBehaviour
                         {
                             textMeshPro.text = "";
                         }
-                        if (Input.GetMouseButton(0) && !ar.lockeado)
+                        if (Input.GetMouseButton(0) && !armario.lockeado)
                         {
-                            ar.Abrir();
+                            armario.Abrir();
 
                         }
                     }
                     else
                     {
-                        if (!ar.lockeado)
+                        if (!armario.lockeado)
                         {
                             textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para cerrar el armario.";
                         }
@@ -99,9 +99,9 @@ public class CollisionTrigger2 : MonoBehaviour
                         {
                             textMeshPro.text = "";
                         }
-                        if (Input.GetMouseButton(0) && !ar.lockeado)
+                        if (Input.GetMouseButton(0) && !armario.lockeado)
                         {
-                            ar.Cerrar();
+                            armario.Cerrar();
 
                         }
                     }

@@ -309,10 +309,10 @@ public class SC_FPSController : MonoBehaviour
     /// <summary>
     /// Takes the enemy to face first and the camera's jumpscare position second.
     /// </summary>
-    public void declararPosicionesJumpscare(Transform posi1, Transform posi2)
+    public void declararPosicionesJumpscare(Transform enemigo, Transform puntoJumpscare)
     {
-        EnemyTransform = posi1;
-        jumpscareTranform = posi2;
+        EnemyTransform = enemigo;
+        jumpscareTranform = puntoJumpscare;
     }
 
     /// <summary>
