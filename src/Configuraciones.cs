@@ -46,8 +46,7 @@ public class Configuraciones : MonoBehaviour
         if (dropdown != null)
         {
             // Index 3 (1280x720) is the default when no resolution has been stored.
-            int storedResolutionIndex = PlayerPrefs.GetInt("ResolucionDropdown", 3);
-            dropdown.value = storedResolutionIndex;
+            dropdown.value = PlayerPrefs.GetInt("ResolucionDropdown", 3);
             ResolucionTipo();
             Debug.Log("DROPDOWN VALOR: " + dropdown.value);
         }
@@ -221,13 +220,11 @@ public class Configuraciones : MonoBehaviour
     public void CambiarTextoResolucion()
     {
         Resolution res = Screen.currentResolution;
-        int w = res.width;
-        int alt = res.height;
 
         // actualiza el valor del texto
         if (textoResolucion != null)
         {
-            textoResolucion.text = w.ToString() + "x" + alt.ToString();
+            textoResolucion.text = res.width.ToString() + "x" + res.height.ToString();
         }
     }
 

@@ -176,7 +176,7 @@ if(Input.GetKeyDown(KeyCode.Alpha1)){
        linterna.SetActive(true);
        linternaModelo3d.SetActive(true);
         
-       redballPantalla.tag = ("Untagged");
+       redballPantalla.tag = "Untagged";
 
        granny.SetActive(true);
        pin.abrirPuerta();

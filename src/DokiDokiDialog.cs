@@ -242,7 +242,7 @@ public class DokiDokiDialog : MonoBehaviour
         {
             // Space is ignored on the last line of a group; only silence, a video or the ending
             // moves on from there.
-            if (Input.GetKeyDown(KeyCode.Space) && index < ((lineasDialogo[indexGrupo]).lineasDialogo).Count - 1)
+            if (Input.GetKeyDown(KeyCode.Space) && index < lineasDialogo[indexGrupo].lineasDialogo.Count - 1)
             {
                 if (esSalteable)
                 {
@@ -282,18 +282,18 @@ public class DokiDokiDialog : MonoBehaviour
         // instead.
         if(indexGrupo < 11)
         {
-            monikaImagen.sprite = ((lineasDialogo[indexGrupo]).lineasDialogo[index]).Expresion;
+            monikaImagen.sprite = lineasDialogo[indexGrupo].lineasDialogo[index].Expresion;
         }
         else
         {
             monikaAnim.enabled = true;
             monikaAnim.Play("muerte", 0, 0f);
         }
-        if ((lineasDialogo[indexGrupo]).lineasDialogo[index].isSilencio)
+        if (lineasDialogo[indexGrupo].lineasDialogo[index].isSilencio)
         {
             StartCoroutine(Silencio());
         }
-        if ((lineasDialogo[indexGrupo]).lineasDialogo[index].Brinco)
+        if (lineasDialogo[indexGrupo].lineasDialogo[index].Brinco)
         {
             monikaAnim.enabled = true;
             monikaAnim.Play("brinco", 0);
@@ -306,11 +306,11 @@ public class DokiDokiDialog : MonoBehaviour
                 monikaAnim.enabled = false;
             }
         }
-        if ((lineasDialogo[indexGrupo]).lineasDialogo[index].Video)
+        if (lineasDialogo[indexGrupo].lineasDialogo[index].Video)
         {
             StartCoroutine(Video());
         }
-        if ((lineasDialogo[indexGrupo]).lineasDialogo[index].SinNombre)
+        if (lineasDialogo[indexGrupo].lineasDialogo[index].SinNombre)
         {
             imagenDialog.sprite = SpriteDialogNone;
         }
@@ -318,17 +318,17 @@ public class DokiDokiDialog : MonoBehaviour
         {
             imagenDialog.sprite = SpriteDialogMonika;
         }
-        if((lineasDialogo[indexGrupo]).lineasDialogo[index].BorraNicki)
+        if(lineasDialogo[indexGrupo].lineasDialogo[index].BorraNicki)
         {
             StartCoroutine(NickiNicole());
         }
-        if ((lineasDialogo[indexGrupo]).lineasDialogo[index].Muerte)
+        if (lineasDialogo[indexGrupo].lineasDialogo[index].Muerte)
         {
             Transicion();
         }
-        texto1.text = (((lineasDialogo[indexGrupo]).lineasDialogo[index]).linea1);
-        texto2.text = (((lineasDialogo[indexGrupo]).lineasDialogo[index]).linea2);
-        texto3.text = (((lineasDialogo[indexGrupo]).lineasDialogo[index]).linea3);
+        texto1.text = lineasDialogo[indexGrupo].lineasDialogo[index].linea1;
+        texto2.text = lineasDialogo[indexGrupo].lineasDialogo[index].linea2;
+        texto3.text = lineasDialogo[indexGrupo].lineasDialogo[index].linea3;
         // Locks advancing until the box animation reports Termino again.
         esSalteable = false;
     }

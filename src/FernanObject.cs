@@ -56,33 +56,33 @@ public class FernanObject : MonoBehaviour
     public IEnumerator d()
     {
         fernanAudioDentroBana.PlayOneShot(click);
-        textoNumero.text = (Numeros[0].ToString());
+        textoNumero.text = Numeros[0].ToString();
 
         yield return new WaitForSeconds(1.5f);
-        textoNumero.text = ("");
+        textoNumero.text = "";
         yield return new WaitForSeconds(1);
         fernanAudioDentroBana.PlayOneShot(click);
-        textoNumero.text = (Numeros[1].ToString());
+        textoNumero.text = Numeros[1].ToString();
 
         yield return new WaitForSeconds(1.5f);
-        textoNumero.text = ("");
+        textoNumero.text = "";
         yield return new WaitForSeconds(1);
         fernanAudioDentroBana.PlayOneShot(click);
-        textoNumero.text = (Numeros[2].ToString());
+        textoNumero.text = Numeros[2].ToString();
 
         yield return new WaitForSeconds(1.5f);
-        textoNumero.text = ("");
+        textoNumero.text = "";
         yield return new WaitForSeconds(1);
         fernanAudioDentroBana.PlayOneShot(click);
-        textoNumero.text = (Numeros[3].ToString());
+        textoNumero.text = Numeros[3].ToString();
 
         yield return new WaitForSeconds(1.5f);
-        textoNumero.text = ("");
+        textoNumero.text = "";
         yield return new WaitForSeconds(1);
         fernanAudioDentroBana.PlayOneShot(click);
-        textoNumero.text = (Numeros[4].ToString());
+        textoNumero.text = Numeros[4].ToString();
         yield return new WaitForSeconds(1.5f);
-        textoNumero.text = ("");
+        textoNumero.text = "";
         yield return new WaitForSeconds(2.5f);
         Repeticion = true;
     }

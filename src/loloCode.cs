@@ -9,8 +9,7 @@ public class loloCode : MonoBehaviour
 
     public void Start()
     {
-        Animator animator = GetComponent<Animator>();
-        loloAnimacion = animator;
+        loloAnimacion = GetComponent<Animator>();
     }
 
     public void Termina()
