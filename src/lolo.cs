@@ -113,16 +113,16 @@ public class lolo : MonoBehaviour
     /// </summary>
     public void Mensaje(string texto, float tiempoFinaliza)
     {
-        // 1. Reproduce el sonido del mensaje.
+        // Reproduce el sonido del mensaje.
         audioSource.PlayOneShot(clip);
 
-        // 2. Crear una copia del prefab.
+        // Crear una copia del prefab.
         GameObject newObject = Instantiate(notificacionPrefab, parentObject.transform);
 
-        // 3. Buscar el componente TextMeshProUGUI en el hijo del nuevo objeto.
+        // Buscar el componente TextMeshProUGUI en el hijo del nuevo objeto.
         var textComponent = newObject.GetComponentInChildren<TextMeshProUGUI>();
         
-        // 4. Verificar que el componente exista antes de modificar el texto.
+        // Verificar que el componente exista antes de modificar el texto.
         if (textComponent != null)
         {
             textComponent.text = texto; // Asigna el nuevo texto.
@@ -132,7 +132,7 @@ public class lolo : MonoBehaviour
             Debug.LogError("No se encontró TextMeshProUGUI en el hijo del objeto creado.");
         }
 
-        // 5. Llamar al método Termina después de tiempoFinaliza segundos.
+        // Llamar al método Termina después de tiempoFinaliza segundos.
         Invoke("Termina", tiempoFinaliza);
     }
 

@@ -46,7 +46,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J9_camina_corre_con_estamina_salta_se_agacha_y_mira()
+    public void Camina_corre_con_estamina_salta_se_agacha_y_mira()
     {
         Armar();
         (fps.velocidadAdicionalCORRER, fps.tiempodeAgotamientoAdicional) = (0.2f, 1);
@@ -79,7 +79,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J9_pausa_y_quieto_no_miran_hardcore_rapido_y_muerte()
+    public void Pausa_y_quieto_no_miran_hardcore_rapido_y_muerte()
     {
         PlayerPrefs.SetInt("hardcore", 1);
         PlayerPrefs.SetInt("rapido", 1);
@@ -111,7 +111,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J10_la_linterna_y_un_solo_objeto_en_la_mano()
+    public void La_linterna_y_un_solo_objeto_en_la_mano()
     {
         Armar();
         Assert.Equal("", Aviso);
@@ -132,7 +132,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J11_una_puerta_cerrada_se_abre_con_un_clic_por_cada_rayo()
+    public void Una_puerta_cerrada_se_abre_con_un_clic_por_cada_rayo()
     {
         Armar();
         PuertaObject p = Puerta();
@@ -150,7 +150,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J11_cerrada_solo_con_llave_y_la_del_tablon_no_se_abre()
+    public void Cerrada_solo_con_llave_y_la_del_tablon_no_se_abre()
     {
         Armar();
         PuertaObject p = Puerta();
@@ -175,7 +175,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J12_la_nota_se_abre_una_vez_despierta_a_don_ramon_y_se_cierra()
+    public void La_nota_se_abre_una_vez_despierta_a_don_ramon_y_se_cierra()
     {
         Armar();
         var n = Nuevo<NotaObject>("nota");
@@ -194,7 +194,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J13_red_ball_sienta_juega_y_pierde_contra_la_bola_enemiga()
+    public void Red_ball_sienta_juega_y_pierde_contra_la_bola_enemiga()
     {
         Armar();
         Mirar("redball", a.redballPantalla);
@@ -239,7 +239,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J14_fernan_dicta_cinco_cifras_y_el_teclado_abre_la_puerta()
+    public void Fernan_dicta_cinco_cifras_y_el_teclado_abre_la_puerta()
     {
         Armar();
         FernanObject f = casa.fernan;
@@ -270,7 +270,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J14_un_codigo_errado_se_borra_y_E_sale_con_asteriscos()
+    public void Un_codigo_errado_se_borra_y_E_sale_con_asteriscos()
     {
         Armar();
         PinObject pin = casa.pin;
@@ -288,7 +288,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J15_salen_topos_el_martillo_sigue_al_mouse_y_el_golpe_paga()
+    public void Salen_topos_el_martillo_sigue_al_mouse_y_el_golpe_paga()
     {
         Armar();
         HudPuzzleTOPO h = casa.topo;
@@ -315,7 +315,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J15_umbrales_derrota_con_zombi_y_con_250_E_termina()
+    public void Umbrales_derrota_con_zombi_y_con_250_E_termina()
     {
         Armar();
         HudPuzzleTOPO h = casa.topo;
@@ -359,7 +359,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J16_la_ruleta_da_la_SUBE_que_abre_el_lector_y_lolo_habla()
+    public void La_ruleta_da_la_SUBE_que_abre_el_lector_y_lolo_habla()
     {
         Armar();
         Slot s = Tragamonedas(out loloTrigger lt);
@@ -386,7 +386,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J16_sin_50_no_gira_gira_una_vez_y_el_lector_solo_con_la_SUBE()
+    public void Sin_50_no_gira_gira_una_vez_y_el_lector_solo_con_la_SUBE()
     {
         Armar();
         Slot s = Tragamonedas(out _);
@@ -408,7 +408,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J17_la_palanca_saca_los_clavos_y_cae_el_tablon()
+    public void La_palanca_saca_los_clavos_y_cae_el_tablon()
     {
         Armar();
         var g = Nuevo<GrannyAI>("agusbob");
@@ -434,7 +434,7 @@ public class CasaPruebas : Prueba
     }
 
     [Fact]
-    public void J17_sin_palanca_no_hay_clavo_y_uno_no_suelta_el_tablon()
+    public void Sin_palanca_no_hay_clavo_y_uno_no_suelta_el_tablon()
     {
         Armar();
         ClavoObject c = casa.clavos[0];

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.Motor;
 
-/// <summary>House jobs J18..J26.</summary>
+/// <summary>House jobs: bed, shovel, wardrobe and coin, Rubius door, fountain, delivery, levels, granny, red ball.</summary>
 public class CasaPruebas2 : Prueba
 {
     static readonly Vector3 lejos = new Vector3(0, 0, -100);
@@ -39,7 +39,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J18_Cama_esconde_E_saca_y_la_bola_no_ve_al_escondido()
+    public void Cama_esconde_E_saca_y_la_bola_no_ve_al_escondido()
     {
         var c = Casa.Construir(); c.Delante("cama", c.cama.gameObject);
         Frame();
@@ -57,7 +57,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J19_Pala_avisos_y_monika_chr()
+    public void Pala_avisos_y_monika_chr()
     {
         var c = Casa.Construir(); var p = Nuevo<PalaObject>(); p.hudPuzzleTOPO = c.topo; c.Delante("pala", p.gameObject);
         var archivo = Path.Combine(datos, "monika.chr");
@@ -75,7 +75,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J20_Armario_y_moneda_guardada()
+    public void Armario_y_moneda_guardada()
     {
         var c = Casa.Construir(); var t = Rayo2(c); var a = Armario(c);
         Frame();
@@ -111,7 +111,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J21_Llave_y_puerta_Rubius()
+    public void Llave_y_puerta_Rubius()
     {
         var c = Casa.Construir(); var t = Rayo2(c); var p = Nuevo<PuertaRubius>(); var l = Nuevo<LlaveRubius>();
         p.fade = Fundido(); p.escena = "FinalRubius"; l.puertaRubius = p;
@@ -147,7 +147,7 @@ public class CasaPruebas2 : Prueba
     static void Ofrecer(Casa c, string item) { c.agarre.itemSlot = item; Frame(); Clic(); }
 
     [Fact]
-    public void J22_Fuente_cuatro_objetos_y_Space()
+    public void Fuente_cuatro_objetos_y_Space()
     {
         var c = Casa.Construir(); var f = Fuente(c);
         c.agarre.itemSlot = "x"; Frame();
@@ -211,7 +211,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J23_Delivery_y_Space_tras_2s()
+    public void Delivery_y_Space_tras_2s()
     {
         var c = Casa.Construir(); var d = Entrega(c, true, out var t); var e = d.cinematica.eliminarObjeto;
         Frame();
@@ -258,7 +258,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J24_Niveles_teletransporte_y_DataCinematicas()
+    public void Niveles_teletransporte_y_DataCinematicas()
     {
         var c = Nivel(1); Correr(5);
         Assert.Single(c.chat.audioSource.disparos);
@@ -308,7 +308,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J25_Granny_patrulla_y_persigue()
+    public void Granny_patrulla_y_persigue()
     {
         var c = Casa.Construir(); var p = new[] { new Vector3(0, 0, -60), new Vector3(4, 0, -60), new Vector3(0, 0, -64) };
         var sala = Sala(new Vector3(0, .5f, 10));
@@ -374,7 +374,7 @@ public class CasaPruebas2 : Prueba
     }
 
     [Fact]
-    public void J26_Bola_roja_y_modo_freddy()
+    public void Bola_roja_y_modo_freddy()
     {
         var c = Casa.Construir(); var j = Bola(c, new Vector3(0, .5f, 0), Vector3.one);
         Frame();

@@ -41,7 +41,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J27_persecucion_tutorial_llave_xokas_y_cinematica()
+    public void Persecucion_tutorial_llave_xokas_y_cinematica()
     {
         PlayerPrefs.SetInt("Level", 4); PlayerPrefs.SetInt("JuegoTerminado", 1);
         var d = Persecucion();
@@ -109,7 +109,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J28_disparos_granada_y_explosion_que_mata_al_tocarla()
+    public void Disparos_granada_y_explosion_que_mata_al_tocarla()
     {
         EnemigoCounter uno = Tirador(false), rafaga = Tirador(true);
         var ef = Motor.Prefab("efecto"); ef.tag = "Efecto";
@@ -151,7 +151,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J29_avisos_del_chat_salen_y_la_intro_marca_loloUnaVez()
+    public void Avisos_del_chat_salen_y_la_intro_marca_loloUnaVez()
     {
         var l = Nuevo<lolo>(); l.audioSource = Nuevo<AudioSource>(); l.clip = Clip(); l.quehacelolo = Clip();
         Transform chat = (l.parentObject = Objeto("chat")).transform;
@@ -174,7 +174,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J30_creditos_guardan_y_vuelven_al_menu()
+    public void Creditos_guardan_y_vuelven_al_menu()
     {
         PlayerPrefs.SetInt("moneda7", 4);
         Zona().AddComponent<ColisionSaltaEscena>().cargarEscena = "Final";
@@ -223,7 +223,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J31_dialogo_abre_avanza_y_el_silencio_sortea_grupos_sin_repetir()
+    public void Dialogo_abre_avanza_y_el_silencio_sortea_grupos_sin_repetir()
     {
         Chr();
         var d = Doki(L("hola"), L("sil", true));
@@ -297,7 +297,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J32_con_monika_chr_texto_maldito_sin_botones_monika_y_cierra()
+    public void Con_monika_chr_texto_maldito_sin_botones_monika_y_cierra()
     {
         Chr();
         var g = GameOver();
@@ -313,7 +313,7 @@ public class EscenasPruebas : Prueba
     }
 
     [Fact]
-    public void J33_fundido_fondo_que_avanza_seguidor_boton_y_destruir_por_animacion()
+    public void Fundido_fondo_que_avanza_seguidor_boton_y_destruir_por_animacion()
     {
         var f = Fundido(); var img = f.GetComponent<Image>(); f.fadeinStart = true; f.canvas = Nuevo<Canvas>();
         var fondo = Nuevo<Image>("fondo").gameObject.AddComponent<fondoNotLikeThis>();

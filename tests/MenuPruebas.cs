@@ -33,7 +33,7 @@ public class MenuPruebas : Prueba
     static bool[] Aplicados(Configuraciones c) => new[] { Screen.fullScreen, c.postProcessLayer.enabled, c.scanlinesEffect.enabled, c.psx.enabled, c.videoPlayer.enabled };
 
     [Fact]
-    public void J1_Vistas_enlaces_salir_y_panel_de_noticias()
+    public void Vistas_enlaces_salir_y_panel_de_noticias()
     {
         Guardar(1, "JuegoTerminado");
         MenuPrincipal e = Menu(0.1f, true);
@@ -62,7 +62,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J2_Fundido_a_negro_y_escena_de_cada_salida()
+    public void Fundido_a_negro_y_escena_de_cada_salida()
     {
         MenuPrincipal e = Menu(1.1f);
         Image negro = e.fade.GetComponent<Image>();
@@ -99,7 +99,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J3_Extras_desbloqueados_alternan_guardan_y_se_recuerdan()
+    public void Extras_desbloqueados_alternan_guardan_y_se_recuerdan()
     {
         Guardar(1, "monikaUnlock", "persecucionUnlock");
         MenuBotones m = Menu().menu;
@@ -134,7 +134,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J4_Extras_etiquetas_y_panel_de_noticias_nuevo()
+    public void Extras_etiquetas_y_panel_de_noticias_nuevo()
     {
         Guardar(1, "JuegoTerminado", "persecucionUnlock");
         DataMenu d = Menu(0.1f, true).datos;
@@ -165,7 +165,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J5_Noticias_y_tabla_desde_el_servidor()
+    public void Noticias_y_tabla_desde_el_servidor()
     {
         MenuPrincipal e = Menu(0.1f, true);
         Noticias n = e.noticias;
@@ -198,7 +198,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J6_Cada_video_una_vez_por_vuelta_y_lista_de_enlaces()
+    public void Cada_video_una_vez_por_vuelta_y_lista_de_enlaces()
     {
         MenuPrincipal e = Menu(2.5f, true);
         VideoPlayer v = e.video.GetComponent<VideoPlayer>();
@@ -216,7 +216,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J7_Ajustes_guardados_se_aplican_y_los_cambios_se_guardan()
+    public void Ajustes_guardados_se_aplican_y_los_cambios_se_guardan()
     {
         Guardar(0, "PantallaCompleta", "Video");
         Guardar(1, "SinFiltros", "PREF_CALIDAD");
@@ -256,7 +256,7 @@ public class MenuPruebas : Prueba
     }
 
     [Fact]
-    public void J8_Texto_e_imagen_al_ritmo_y_posicion_con_video()
+    public void Texto_e_imagen_al_ritmo_y_posicion_con_video()
     {
         var b = Nuevo<ChangeTextOnBPM>();
         b.textMeshProUGUI = Texto();
