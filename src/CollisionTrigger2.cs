@@ -43,7 +43,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     case "puertaMomo":
                     if (ringRing)
                     {
-                        textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + " para abrir la puerta.";
+                        textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color> para abrir la puerta.";
                         deli.delivery = true;
                     }
                     
@@ -55,7 +55,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     PuertaObject puerta = hit.collider.GetComponent<PuertaObject>();
                     if (!puerta.lockTablon && !puerta.puertaAbierta && !puerta.Locked)
                     {
-                        textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir la puerta.";
+                        textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color>] para abrir la puerta.";
                     }
                     // The click check is not gated by the lock flags, so Abrir runs on every
                     // physics step the button is held, even on a locked or open door.
@@ -77,7 +77,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     {
                         if (!armario.lockeado)
                         {
-                            textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir el armario.";
+                            textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color>] para abrir el armario.";
                         }
                         else
                         {
@@ -93,7 +93,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     {
                         if (!armario.lockeado)
                         {
-                            textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para cerrar el armario.";
+                            textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color>] para cerrar el armario.";
                         }
                         else
                         {
@@ -113,7 +113,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     // once that call has updated the flag.
                     monedaObject.ArmarioDetect();
                     if(monedaObject.esAbierto){
-                        textMeshPro.text = "[" + "Presiona " + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para agarrar $7.";
+                        textMeshPro.text = "[Presiona <color=#43d14f>\"CLICK IZQUIERDO\"</color>] para agarrar $7.";
                     if(Input.GetMouseButton(0)){
                         monedaObject.BorrarMoneda();
                         textMeshPro.text = "";
@@ -130,7 +130,7 @@ public class CollisionTrigger2 : MonoBehaviour
                     }
 
                     else{
-                    textMeshPro.text = "[" + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para agarrar la " + "[" + "<color=#fbff4d>" + "\"LLAVE\"" + "</color>" + "]" + ".";
+                    textMeshPro.text = "[<color=#43d14f>\"CLICK IZQUIERDO\"</color>] para agarrar la [<color=#fbff4d>\"LLAVE\"</color>].";
 
                     if(Input.GetMouseButton(0)){
                         llaveRubius.LlaveClick();
@@ -146,7 +146,7 @@ public class CollisionTrigger2 : MonoBehaviour
                      // The exit door only reacts after abierto has been set elsewhere; a closed
                      // one shows no prompt.
                      if(puertaRubius.abierto){
-                            textMeshPro.text = "[" + "<color=#43d14f>" + "\"CLICK IZQUIERDO\"" + "</color>" + "]" + " para abrir la PUERTA.";    
+                            textMeshPro.text = "[<color=#43d14f>\"CLICK IZQUIERDO\"</color>] para abrir la PUERTA.";    
                      
                         if(Input.GetMouseButton(0)){
                             puertaRubius.RubiusEnding();
